@@ -21,10 +21,11 @@ public class Player : MonoBehaviour
     }
 
      /// <summary>
-     /// Empty, so the player's position changes only through other code.
+     /// Moves the player right by moveSpeed each frame.
      /// </summary>
      private void MovePlayer()
     {
+        this.gameObject.transform.localPosition += new Vector3(moveSpeed, 0, 0);
     }
 
     /// <summary>

@@ -42,6 +42,18 @@ public class GameTests
     }
 
     [Fact]
+    public void GroundKeepsUpWithThePlayer()
+    {
+        Idle(22);
+        Assert.NotNull(GameObject.Find("Ground"));
+        Idle(1);
+        Assert.Null(GameObject.Find("Ground"));
+        Assert.Equal(8, GameObject.Find("Stage2(Clone)").transform.localPosition.x);
+        Idle(40);
+        Assert.Equal(16, GameObject.Find("Stage1(Clone)").transform.localPosition.x);
+    }
+
+    [Fact]
     public void RowOfEnemies()
     {
         Idle(2);
