@@ -63,13 +63,13 @@ public class InputManager : MonoBehaviour
                 double radian = Mathf.Atan2(touchLine[touchLine.Count - 1].originPosition.y - touchLine[touchLine.Count - 2].originPosition.y,
                                             touchLine[touchLine.Count - 1].originPosition.x - touchLine[touchLine.Count - 2].originPosition.x);
 
-                // Atan2 gives radians in -π..π, converted to degrees for the z rotation, e.g. a
-                // straight-up drag gives 90.
+                // Atan2 gives radians in -π..π, converted to degrees, e.g. a straight-up drag gives 90;
+                // the z rotation is 90 less, so that the segment's y axis points along the drag.
                 float angle = (float)(radian * 180 / Mathf.PI);
 
                 Debug.Log(string.Format("radian="+angle));
 
-                touchLine[touchLine.Count - 1].transform.eulerAngles = new Vector3(0, 0, angle);
+                touchLine[touchLine.Count - 1].transform.eulerAngles = new Vector3(0, 0, angle - 90);
                 // The segment is centered halfway between the two points so its stretched length
                 // spans them.
                 touchLine[touchLine.Count - 1].transform.localPosition = touchLine[touchLine.Count - 2].originPosition + new Vector3(vec.x / 2, vec.y / 2);

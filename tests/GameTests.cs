@@ -72,6 +72,27 @@ public class GameTests
     }
 
     [Fact]
+    public void DragDrawsAPath()
+    {
+        Run("mouse 400 300", "mouse 460 300", "mouse 460 360", "");
+        Transform[] lines = Engine.scene.Where(o => o.name == "Line(Clone)").Select(o => o.transform).ToArray();
+        Assert.Equal(Color.clear, lines[0].GetComponent<SpriteRenderer>().color);
+        Assert.Equal(new[] { (0f, 0f, 1f, 0f), (0.5f, 0f, 1f, -90f), (1f, 0.5f, 1f, 0f) },
+            lines.Select(t => (t.localPosition.x, t.localPosition.y, t.localScale.y, t.eulerAngles.z)));
+        float[,] points = { { 0, 0 }, { 1, 0 }, { 1, 1 } };
+        for (int i = 1; i < lines.Length; i++)
+        {
+            // The segment's ends: its position plus and minus half its y scale along its rotated y axis.
+            float turn = lines[i].eulerAngles.z * Mathf.PI / 180, half = lines[i].localScale.y / 2;
+            float x = -MathF.Sin(turn) * half, y = MathF.Cos(turn) * half;
+            Assert.Equal(points[i - 1, 0], lines[i].localPosition.x - x, 0.0001);
+            Assert.Equal(points[i - 1, 1], lines[i].localPosition.y - y, 0.0001);
+            Assert.Equal(points[i, 0], lines[i].localPosition.x + x, 0.0001);
+            Assert.Equal(points[i, 1], lines[i].localPosition.y + y, 0.0001);
+        }
+    }
+
+    [Fact]
     public void TapMakesZyuuAtTheMouse()
     {
         Run("touch 400 300", "touch 410 300", "");
