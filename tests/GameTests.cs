@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine's state is static.
@@ -97,7 +98,7 @@ public class GameTests
     {
         Run("touch 400 300", "touch 410 300", "");
         Assert.Equal(10 / 60f, GameObject.Find("Zyuu(Clone)").transform.localPosition.x, 4);
-        Assert.Equal("10=nagasa  touchLength=10タップです", GameObject.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("10=nagasa  touchLength=10タップです", GameObject.Find("Text").GetComponent<Text>().text);
     }
 
     [Fact]
@@ -131,7 +132,7 @@ public class GameTests
     {
         Run("touch 400 300", "touch 411 300", "");
         Assert.Null(GameObject.Find("Zyuu(Clone)"));
-        Assert.EndsWith("スワイプです", GameObject.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.EndsWith("スワイプです", GameObject.Find("Text").GetComponent<Text>().text);
     }
 
     [Fact]
