@@ -16,7 +16,7 @@ public class GameSystem : MonoBehaviour
     /// <summary>
     /// With groundX = 0, a new block is made once the player passes x = 4.4.
     /// </summary>
-    private float jusgeX = 4.4f;
+    private float judgeX = 4.4f;
 
     // Start is called before the first frame update
     void Start()
@@ -33,7 +33,7 @@ public class GameSystem : MonoBehaviour
     {
         // At most one ground block is replaced per frame; the next block's x sets the next
         // threshold.
-        if( CheckNecessaryGenenationGround() )
+        if( CheckNecessaryGenerationGround() )
         {
             groundCount++;
 
@@ -64,9 +64,9 @@ public class GameSystem : MonoBehaviour
     /// <summary>
     /// êVÇµÇ¢buildingÉuÉçÉbÉNÇêfÇÈïKóvÇ™Ç†ÇÈÇ©ÇÃîªíË
     /// </summary>
-    private bool CheckNecessaryGenenationGround()
+    private bool CheckNecessaryGenerationGround()
     {
-        if(player.RetuenLocalPositionX() > jusgeX + groundX )
+        if(player.ReturnLocalPositionX() > judgeX + groundX )
         {
             return true;
         }

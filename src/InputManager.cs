@@ -22,7 +22,7 @@ public class InputManager : MonoBehaviour
     //ê›íËÅ`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`
     /**ÅÛî{Å÷ê›íËÅ`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`*/
     // Dragåüím
-    private float touchLenght=10f;
+    private float touchLength=10f;
     //Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`Å`
 
     private List<Line> touchLine = new List<Line>();
@@ -124,7 +124,7 @@ public class InputManager : MonoBehaviour
             var dragLen = Mathf.Sqrt((dragVector.x * dragVector.x) + (dragVector.y * dragVector.y));
             string debuglog = "タップです";
             // A drag over 10 screen pixels counts as a swipe; shorter counts as a tap.
-            if (this.touchLenght < dragLen)
+            if (this.touchLength < dragLen)
             {
                 debuglog = "スワイプです";
             }
@@ -138,7 +138,7 @@ public class InputManager : MonoBehaviour
                 
                 zyuu1.transform.localPosition = new Vector3(worldClickPos.x, worldClickPos.y, 0);
             }
-            text.text = dragLen + "=nagasa" + "  " + "touchLength=" + touchLenght + debuglog;
+            text.text = dragLen + "=nagasa" + "  " + "touchLength=" + touchLength + debuglog;
         }
     }
 }

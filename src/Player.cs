@@ -31,7 +31,7 @@ public class Player : MonoBehaviour
     /// <summary>
     /// Read by GameSystem to decide when the ground must extend.
     /// </summary>
-    public float RetuenLocalPositionX()
+    public float ReturnLocalPositionX()
     {
         return this.gameObject.transform.transform.localPosition.x;
     }
